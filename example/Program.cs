@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
-// Does the engine's part: lays out the scene, starts Controller and passes typed commands to it as the buttons would.
+// Does the engine's part: lays out the scene, starts Controller and presses its buttons.
 public static class Program
 {
     private static readonly string[] labels = { "Charset", "Possibilities", "Length", "Result" };

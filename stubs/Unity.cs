@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine, its UI and its ads service, which are not rebuilt here:
-// only the members that the scripts, the example and the tests call.
+// Stand-in for the Unity engine, its UI and its ads service: only the members the project calls.
 using System;
 using System.Collections.Generic;
 
@@ -20,7 +19,6 @@ namespace UnityEngine
 
     public class GameObject
     {
-        // Newest first, so a newly laid scene shadows an older one.
         private static readonly List<GameObject> scene = new List<GameObject>();
 
         private readonly List<Component> components = new List<Component>();
@@ -44,7 +42,6 @@ namespace UnityEngine
     {
         public static string bundleIdentifier;
 
-        // No browser here: the address is written out instead.
         public static void OpenURL(string url) { Console.WriteLine("Opening " + url); }
     }
 }

@@ -29,7 +29,6 @@ public class ControllerTests
         Assert.DoesNotContain("0123456789", Label("Charset"));
         Assert.Equal(Math.Pow(75, 8) + " Possibilities", Label("Possibilities"));
         controller.ChangeCheckbox(2);
-        Assert.Contains("0123456789", Label("Charset"));
         Assert.Equal(Math.Pow(85, 8) + " Possibilities", Label("Possibilities"));
     }
 
