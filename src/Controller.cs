@@ -18,10 +18,11 @@ public class Controller : MonoBehaviour {
 
     private int length = 8;
     private int curCount;
+    private bool panelShown;
 
     private bool[] checkboxes = new bool[] { true, true, true, true };
 
-    private string[] sets = new string[] { "abcdefghijklmnopqrstuvwxyz", "ABCDEFGHIJKLMNOPQRSTUVWXYZ", "0123456789", "!?'.,;:-_=()\"§$%&/'*+`´" };
+    private string[] sets = new string[] { "abcdefghijklmnopqrstuvwxyz", "ABCDEFGHIJKLMNOPQRSTUVWXYZ", "0123456789", "!?'.,;:-_=()\"§$%&/*+`´" };
 
     private int adCount = 5;
 
@@ -108,8 +109,9 @@ public class Controller : MonoBehaviour {
 
             curCount = 0;
         }
-        else if(curCount == 1)
+        else if(!panelShown)
         {
+            panelShown = true;
             ratePanel.GetComponent<Animator>().SetBool("Bool", true);
         }
     }

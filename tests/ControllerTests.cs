@@ -18,8 +18,8 @@ public class ControllerTests
     [Fact]
     public void StartListsTheFourGroups()
     {
-        Assert.Equal("abcdefghijklmnopqrstuvwxyz\nABCDEFGHIJKLMNOPQRSTUVWXYZ\n0123456789\n!?'.,;:-_=()\"§$%&/'*+`´\n", Label("Charset"));
-        Assert.Equal(Math.Pow(85, 8) + " Possibilities", Label("Possibilities"));
+        Assert.Equal("abcdefghijklmnopqrstuvwxyz\nABCDEFGHIJKLMNOPQRSTUVWXYZ\n0123456789\n!?'.,;:-_=()\"§$%&/*+`´\n", Label("Charset"));
+        Assert.Equal(Math.Pow(84, 8) + " Possibilities", Label("Possibilities"));
     }
 
     [Fact]
@@ -27,9 +27,9 @@ public class ControllerTests
     {
         controller.ChangeCheckbox(2);
         Assert.DoesNotContain("0123456789", Label("Charset"));
-        Assert.Equal(Math.Pow(75, 8) + " Possibilities", Label("Possibilities"));
+        Assert.Equal(Math.Pow(74, 8) + " Possibilities", Label("Possibilities"));
         controller.ChangeCheckbox(2);
-        Assert.Equal(Math.Pow(85, 8) + " Possibilities", Label("Possibilities"));
+        Assert.Equal(Math.Pow(84, 8) + " Possibilities", Label("Possibilities"));
     }
 
     [Fact]
@@ -37,7 +37,7 @@ public class ControllerTests
     {
         controller.ChangeLength(4);
         Assert.Equal("Length: 12", Label("Length"));
-        Assert.Equal(Math.Pow(85, 12) + " Possibilities", Label("Possibilities"));
+        Assert.Equal(Math.Pow(84, 12) + " Possibilities", Label("Possibilities"));
         controller.ChangeLength(-100);
         Assert.Equal("Length: 1", Label("Length"));
         controller.ChangeLength(100);
