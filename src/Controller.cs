@@ -59,7 +59,7 @@ public class Controller : MonoBehaviour {
         charset = string.Empty;
         displaySet = string.Empty;
 
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < sets.Length; i++)
         {
             if (checkboxes[i])
             {
